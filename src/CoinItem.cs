@@ -5,7 +5,8 @@ public class CoinItem : MonoBehaviour
     public enum KIND
     {
         NORMAL,
-        BIG
+        BIG,
+        SPECIAL
     }
 
     [HideInInspector]

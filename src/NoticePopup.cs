@@ -143,6 +143,7 @@ public class NoticePopup : MonoBehaviour
 		{
 			return;
 		}
+		wall = panel.GetComponentInChildren<Wall>(true);
 		SetButton();
 	}
 

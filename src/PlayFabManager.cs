@@ -238,6 +238,12 @@ public class PlayFabManager : PlayFabBase
 
 	public void RequestUpdateAddFriends(string id, string key, string data)
 	{
+		PlayFabClientAPI.ExecuteCloudScript(new ExecuteCloudScriptRequest { FunctionName = "UpdateUserDataForFriends", FunctionParameter = new { PlayFabId = id, Key = key, Value = data } }, ResponseUpdateAddFriends, OnError);
+	}
+
+	private void ResponseUpdateAddFriends(ExecuteCloudScriptResult result)
+	{
+		EventManager.Broadcast(RESPONSE_EVENT_CUSTOM.ResponseUpdateUserDataForFriends);
 	}
 
 	//================================================================================

@@ -59,7 +59,7 @@ public class PlayFabRanking : MonoBehaviour
 	/// 300 seconds for the whole load. time is not reset for each player.
 	/// </summary>
 	private float timeout = 5*60;
-	private string user_save_key = "SAVEDATA";
+	private string user_save_key { get { return KiwiDefines.SaveKey; } }
 	private string statistics_name = "TopScore";
 
 	private void GetLeaderBoard()

@@ -1,0 +1,51 @@
+// Stand-in for the Stan's Assets permissions plugin: every requested permission is granted at once.
+using System;
+using System.Collections.Generic;
+using SA.Common.Pattern;
+
+public enum AN_Permission
+{
+	UNDEFINED,
+	GET_ACCOUNTS,
+	READ_EXTERNAL_STORAGE,
+	WRITE_EXTERNAL_STORAGE,
+	INTERNET,
+	ACCESS_NETWORK_STATE,
+	VIBRATE,
+}
+
+public class AN_GrantPermissionsResult
+{
+	public Dictionary<AN_Permission, bool> RequestedPermissionsState = new Dictionary<AN_Permission, bool>();
+	public bool IsSucceeded = true;
+}
+
+public class PermissionsManager : Singleton<PermissionsManager>
+{
+	public static event Action<AN_GrantPermissionsResult> ActionPermissionsRequestCompleted;
+
+	// Device record: permissions granted so far.
+	public static List<AN_Permission> granted = new List<AN_Permission>();
+
+	public static void Reset()
+	{
+		ActionPermissionsRequestCompleted = null;
+		granted.Clear();
+	}
+
+	public static bool IsPermissionGranted(AN_Permission permission)
+	{
+		return granted.Contains(permission);
+	}
+
+	public void RequestPermissions(params AN_Permission[] permissions)
+	{
+		AN_GrantPermissionsResult result = new AN_GrantPermissionsResult();
+		foreach (AN_Permission p in permissions)
+		{
+			if (!granted.Contains(p)) granted.Add(p);
+			result.RequestedPermissionsState[p] = true;
+		}
+		if (ActionPermissionsRequestCompleted != null) ActionPermissionsRequestCompleted(result);
+	}
+}

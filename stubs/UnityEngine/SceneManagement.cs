@@ -1,0 +1,35 @@
+// Stand-in for Unity's engine (UnityEngine): UnityEngine.SceneManagement (SceneManager.LoadScene, sceneLoaded, Scene).
+using System;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement
+{
+	public enum LoadSceneMode { Single = 0, Additive = 1 }
+
+	public struct Scene
+	{
+		internal string n;
+		public string name { get { return n; } }
+		public bool IsValid() { return n != null; }
+	}
+
+	public static class SceneManager
+	{
+		internal static Scene active;
+		public static event Action<Scene, LoadSceneMode> sceneLoaded;
+		public static Scene GetActiveScene() { return active; }
+
+		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		{
+			if (mode == LoadSceneMode.Single)
+				foreach (GameObject go in EngineHost.Roots().Where(g => !g.dontDestroy).ToList()) EngineHost.DestroyNow(go);
+			active = new Scene { n = sceneName };
+			Action build;
+			if (EngineHost.scenes.TryGetValue(sceneName, out build)) build();
+			else Console.Error.WriteLine("Scene " + sceneName + " is not in this build");
+			if (sceneLoaded != null) sceneLoaded(active, mode);
+		}
+		internal static void Reset() { sceneLoaded = null; active = new Scene(); }
+	}
+}
