@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 // player's commands and tells what the player would see.
 public static class GameHost
 {
-	public static string Scene { get; private set; }
 	static int sounds_seen;
 
 	public static void Setup(int seed, string save_folder, params string[] packages)
@@ -23,19 +22,12 @@ public static class GameHost
 
 		EngineHost.RegisterScene("SceneManager", Scenes.BuildSceneManager);
 		EngineHost.RegisterScene(Kiwi_Scene.SceneName.SceneGame.ToString(), Scenes.BuildSceneGame);
-		SceneManager.sceneLoaded -= SceneLoaded;
-		SceneManager.sceneLoaded += SceneLoaded;
 		SceneManager.LoadScene("SceneManager");
 		// Runs until the game scene has loaded and taken touch back from its fade, 10 s at most.
 		for (int i = 0; i < 600 && !Ready(); i++)
 		{
 			EngineHost.Frame();
 		}
-	}
-
-	static void SceneLoaded(Scene scene, LoadSceneMode mode)
-	{
-		Scene = scene.name;
 	}
 
 	static bool Ready()
@@ -53,7 +45,6 @@ public static class GameHost
 		Localization.Reset();
 		StansAssetsReset.Reset();
 		UICamera.current = null;
-		Scene = null;
 		sounds_seen = 0;
 
 		GameConfig.Init();
@@ -133,7 +124,7 @@ public static class GameHost
 			break;
 		case "quit":
 			EngineHost.ApplicationQuit();
-			return "quit";
+			break;
 		default:
 			return string.Format("unknown command: {0} (tap, click NAME, back, wait SECONDS, background, foreground, quit)", command.Trim());
 		}
@@ -173,7 +164,7 @@ public static class GameHost
 	public static string Describe()
 	{
 		StringBuilder sb = new StringBuilder();
-		sb.Append(Scene ?? "-");
+		sb.Append(SceneManager.GetActiveScene().name ?? "-");
 		GameManager gm = GameManager.Instance;
 		if (gm != null)
 		{
@@ -182,6 +173,7 @@ public static class GameHost
 			Vector3 pos = gm.character.transform.position;
 			sb.AppendFormat(CultureInfo.InvariantCulture, " | char ({0:0},{1:0}) {2}", pos.x, pos.y, Motion(gm.character.char_body));
 			if (gm.guide_ui.gameObject.activeInHierarchy) sb.Append(" | guide");
+			Ahead(sb, gm.field_manater, pos.x);
 			foreach (PopupBase popup in gm.POPUP.GetComponentsInChildren<PopupBase>(true))
 			{
 				if (!popup.isActive) continue;
@@ -208,6 +200,37 @@ public static class GameHost
 			sounds_seen = played.Count;
 		}
 		return sb.ToString();
+	}
+
+	// The next wall pair not yet passed: its gap and the coins at it.
+	static void Ahead(StringBuilder sb, FieldManager field, float x)
+	{
+		GameObject bot = null;
+		foreach (GameObject go in field.pool_wall_bot.GetActiveList())
+		{
+			float wx = go.transform.position.x;
+			if (wx + 90 > x && (bot == null || wx < bot.transform.position.x)) bot = go;
+		}
+		PrisonItem cage = field.prison_item;
+		if (cage.gameObject.activeInHierarchy)
+		{
+			sb.AppendFormat(CultureInfo.InvariantCulture, " | cage ({0:0},{1:0}){2}", cage.transform.position.x, cage.transform.position.y, cage.go_help.activeSelf ? "" : " open");
+		}
+		if (bot == null) return;
+		Vector3 b = bot.transform.position;
+		float top = float.NaN;
+		foreach (GameObject go in field.pool_wall_top.GetActiveList())
+		{
+			if (Mathf.Abs(go.transform.position.x - b.x) < 1) top = go.transform.position.y;
+		}
+		sb.AppendFormat(CultureInfo.InvariantCulture, " | wall x {0:0} gap {1:0}..{2:0}", b.x, b.y + bot.GetComponent<wall_bot_item>().widget.height, top);
+		List<string> coins = new List<string>();
+		foreach (GameObject go in field.pool_coin.GetActiveList())
+		{
+			Vector3 c = go.transform.position;
+			if (go.GetComponent<CoinItem>().is_live && Mathf.Abs(c.x - b.x) <= 60) coins.Add(string.Format(CultureInfo.InvariantCulture, "({0:0},{1:0})", c.x, c.y));
+		}
+		if (coins.Count > 0) sb.Append(" coins ").Append(string.Join(" ", coins));
 	}
 
 	static string Motion(CharBody body)

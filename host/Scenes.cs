@@ -62,10 +62,9 @@ public static class Scenes
 		load.wall.AddComponent<Wall>();
 		load.show = Widget<UISprite>(load.panel, "Show", 100, 100).gameObject;
 
-		// The effect prefab waits in an inactive holder; EffectManager clones it through Resources.
-		GameObject holder = Child(root, "Prefabs");
-		holder.SetActive(false);
-		GameObject confetti = Child(holder, EffectManager.NAME.Confetti3DBlast2.ToString());
+		// The effect prefab leaves the scene; EffectManager clones it through Resources.
+		GameObject confetti = new GameObject(EffectManager.NAME.Confetti3DBlast2.ToString());
+		confetti.SetActive(false);
 		confetti.AddComponent<ParticleSystem>();
 		EngineHost.RegisterPrefab("Effect/" + confetti.name, confetti);
 		EffectManager effect = Child(root, "EffectManager").AddComponent<EffectManager>();
@@ -148,6 +147,7 @@ public static class Scenes
 		prison.char_body = Body(cage);
 		prison.go_help = Widget<UISprite>(cage, "Help", 60, 30, 0, 60).gameObject;
 		prison.rescue_anim = cage.AddComponent<Animation>();
+		prison.rescue_anim.playAutomatically = false;
 		AnimationClip clip = new AnimationClip();
 		clip.name = "rescue";
 		prison.rescue_anim.AddClip(clip, clip.name);

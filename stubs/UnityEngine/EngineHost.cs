@@ -131,8 +131,9 @@ namespace UnityEngine
 			Phase("LateUpdate");
 			foreach (MonoBehaviour b in Behaviours()) if (b.live && !b.destroyed) Send(b, "OnGUI", null);
 
-			foreach (KeyValuePair<Object, double> d in pendingDestroy.ToArray())
-				if (d.Value <= Time.t + 1e-6) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
+			KeyValuePair<Object, double>[] due = pendingDestroy.Where(d => d.Value <= Time.t + 1e-6).ToArray();
+			pendingDestroy.RemoveAll(d => d.Value <= Time.t + 1e-6);
+			foreach (KeyValuePair<Object, double> d in due) DestroyNow(d.Key);
 			Input.down.Clear();
 		}
 
