@@ -22,6 +22,8 @@ public static class Scenes
 		cam.AddComponent<Camera>();
 		cam.AddComponent<UICamera>();
 
+		// Listens for the login before Kiwi_Scene starts it.
+		Child(root, "PlayFabRanking").AddComponent<PlayFabRanking>();
 		Kiwi_Scene scene = Child(root, "Kiwi_Scene").AddComponent<Kiwi_Scene>();
 		scene.start_scene = Kiwi_Scene.SceneName.SceneGame;
 		Child(root, "Kiwi_Common").AddComponent<Kiwi_Common>();
@@ -40,7 +42,6 @@ public static class Scenes
 		link.server = PlayFabBase.SERVER.ALPHA;
 		link.titleId = "LOCAL";
 		playfab.linkList = new List<PlayFabLink>() { link };
-		Child(root, "PlayFabRanking").AddComponent<PlayFabRanking>();
 
 		GameObject notice = Child(root, "NoticePopup");
 		GameObject panel = Child(notice, "Panel");
