@@ -8,6 +8,7 @@ public class AudioController : MonoBehaviour
 
 	// Device record for the host and tests.
 	public static List<string> played = new List<string>();
+	public static AudioObject lastPlayed;
 	public static string music;
 	public static bool musicPaused;
 	public static Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
@@ -17,6 +18,7 @@ public class AudioController : MonoBehaviour
 	{
 		instance = null;
 		played.Clear();
+		lastPlayed = null;
 		music = null;
 		musicPaused = false;
 		categoryVolumes.Clear();
@@ -41,7 +43,8 @@ public class AudioController : MonoBehaviour
 	public static AudioObject Play(string audioID)
 	{
 		played.Add(audioID);
-		return new AudioObject { audioID = audioID, pitch = 1f };
+		lastPlayed = new AudioObject { audioID = audioID, pitch = 1f };
+		return lastPlayed;
 	}
 
 	public static AudioObject PlayMusic(string audioID, float volume, float delay, float startTime)
