@@ -493,7 +493,7 @@ public class RunTests
 		GameObject fx = new GameObject("Fx");
 		fx.SetActive(false);
 		Renderer r = fx.AddComponent<Renderer>();
-		r.sharedMaterial = new Material((Shader)null);
+		r.sharedMaterial = new Material();
 		RenderQueueModifier m = fx.AddComponent<RenderQueueModifier>();
 		m.target = high;
 		m.type = RenderQueueModifier.renderType.back;

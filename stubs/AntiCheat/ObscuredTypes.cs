@@ -8,7 +8,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		bool value;
 		public static implicit operator ObscuredBool(bool v) { return new ObscuredBool { value = v }; }
 		public static implicit operator bool(ObscuredBool v) { return v.value; }
-		public override string ToString() { return value.ToString(); }
 	}
 
 	public struct ObscuredInt
@@ -16,8 +15,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		int value;
 		public static implicit operator ObscuredInt(int v) { return new ObscuredInt { value = v }; }
 		public static implicit operator int(ObscuredInt v) { return v.value; }
-		public static ObscuredInt operator ++(ObscuredInt v) { v.value++; return v; }
-		public static ObscuredInt operator --(ObscuredInt v) { v.value--; return v; }
 		public override string ToString() { return value.ToString(); }
 	}
 
@@ -26,9 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		float value;
 		public static implicit operator ObscuredFloat(float v) { return new ObscuredFloat { value = v }; }
 		public static implicit operator float(ObscuredFloat v) { return v.value; }
-		public static ObscuredFloat operator ++(ObscuredFloat v) { v.value++; return v; }
-		public static ObscuredFloat operator --(ObscuredFloat v) { v.value--; return v; }
-		public override string ToString() { return value.ToString(); }
 	}
 
 	public struct ObscuredDouble
@@ -36,9 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		double value;
 		public static implicit operator ObscuredDouble(double v) { return new ObscuredDouble { value = v }; }
 		public static implicit operator double(ObscuredDouble v) { return v.value; }
-		public static ObscuredDouble operator ++(ObscuredDouble v) { v.value++; return v; }
-		public static ObscuredDouble operator --(ObscuredDouble v) { v.value--; return v; }
-		public override string ToString() { return value.ToString(); }
 	}
 
 	public static class ObscuredPrefs

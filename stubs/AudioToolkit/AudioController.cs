@@ -51,7 +51,7 @@ public class AudioController : MonoBehaviour
 	{
 		music = audioID;
 		musicPaused = false;
-		return new AudioObject { audioID = audioID, pitch = 1f, volume = volume };
+		return new AudioObject { audioID = audioID, pitch = 1f };
 	}
 
 	public static bool IsPlaying(string audioID)
@@ -97,7 +97,6 @@ public class AudioObject
 {
 	public string audioID;
 	public float pitch;
-	public float volume = 1f;
 }
 
 public class AudioItem

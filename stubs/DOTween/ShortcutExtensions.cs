@@ -7,12 +7,12 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
-		// Shakes localPosition within strength for duration (scaled time), then puts it back.
-		public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
+		// Shakes localPosition within strength for duration (scaled time), fading out, then puts it back. Snapping is not modelled.
+		public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
 		{
 			ShakeRunner r = target.gameObject.GetComponent<ShakeRunner>();
 			if (r == null) r = target.gameObject.AddComponent<ShakeRunner>();
-			r.Begin(duration, strength, Mathf.Max(1, Mathf.RoundToInt(vibrato * duration)), snapping, fadeOut);
+			r.Begin(duration, strength, Mathf.Max(1, Mathf.RoundToInt(vibrato * duration)));
 			return new Tweener();
 		}
 	}
@@ -24,13 +24,12 @@ namespace DG.Tweening
 		Vector3 mBase, mOffset, mStrength;
 		float mTime, mDuration;
 		int mShakes, mStep = -1;
-		bool mSnap, mFade;
 
-		public void Begin(float duration, Vector3 strength, int shakes, bool snapping, bool fadeOut)
+		public void Begin(float duration, Vector3 strength, int shakes)
 		{
 			if (!mRunning) mBase = transform.localPosition;
 			mRunning = true;
-			mDuration = duration; mStrength = strength; mShakes = shakes; mSnap = snapping; mFade = fadeOut;
+			mDuration = duration; mStrength = strength; mShakes = shakes;
 			mTime = 0f; mStep = -1;
 			enabled = true;
 		}
@@ -48,9 +47,7 @@ namespace DG.Tweening
 				float side = step % 2 == 0 ? 1f : -1f;
 				mOffset = new Vector3(mStrength.x * side * Random.Range(0.5f, 1f), mStrength.y * side * Random.Range(0.5f, 1f), mStrength.z * side * Random.Range(0.5f, 1f));
 			}
-			Vector3 p = mBase + mOffset * (mFade ? 1f - mTime / mDuration : 1f);
-			if (mSnap) p = new Vector3(Mathf.Round(p.x), Mathf.Round(p.y), Mathf.Round(p.z));
-			transform.localPosition = p;
+			transform.localPosition = mBase + mOffset * (1f - mTime / mDuration);
 		}
 
 		void OnDisable() { if (mRunning) Stop(); }

@@ -64,7 +64,7 @@ public class GifRecorder : MonoBehaviour
 	// Frames are blank: every frame is the same blank texture of the clip's size.
 	public Texture2D GetFrame(int index)
 	{
-		if (frame == null) frame = new Texture2D(width, height);
+		if (frame == null) frame = new Texture2D(width, height, TextureFormat.RGB24, false);
 		return frame;
 	}
 

@@ -1,27 +1,15 @@
 // Stand-in for the JsonFx asset: JsonReader/JsonWriter handing on to Newtonsoft.Json (public fields and properties).
-using System;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
 namespace JsonFx.Json
 {
-	public class JsonDeserializationException : Exception
-	{
-		public JsonDeserializationException(string message, Exception inner) : base(message, inner) { }
-	}
-
-	public class JsonSerializationException : Exception
-	{
-		public JsonSerializationException(string message, Exception inner) : base(message, inner) { }
-	}
-
 	public class JsonReader
 	{
 		public static T Deserialize<T>(string value)
 		{
-			try { return JsonConvert.DeserializeObject<T>(value, JsonWriter.settings); }
-			catch (JsonException e) { throw new JsonDeserializationException(e.Message, e); }
+			return JsonConvert.DeserializeObject<T>(value, JsonWriter.settings);
 		}
 	}
 
@@ -35,8 +23,7 @@ namespace JsonFx.Json
 
 		public static string Serialize(object value)
 		{
-			try { return JsonConvert.SerializeObject(value, settings); }
-			catch (JsonException e) { throw new JsonSerializationException(e.Message, e); }
+			return JsonConvert.SerializeObject(value, settings);
 		}
 
 		// Engine objects are not data: left out of the JSON.

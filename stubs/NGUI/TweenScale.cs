@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace AnimationOrTween
 {
-	public enum Direction { Reverse = -1, Toggle = 0, Forward = 1 }
+	public enum Direction { Forward = 1 }
 }
 
 // Runs while enabled, in unscaled time (it plays on a paused game), and turns itself off at the end.
@@ -13,25 +13,20 @@ public class TweenScale : MonoBehaviour
 	public Vector3 to = Vector3.one;
 	public float duration = 1f;
 	float mFactor;
-	float mDir = 1f;
 
 	public void ResetToBeginning()
 	{
-		mFactor = mDir > 0f ? 0f : 1f;
+		mFactor = 0f;
 		transform.localScale = from;
 	}
 
-	public void Play(bool forward = true)
-	{
-		mDir = forward ? 1f : -1f;
-		enabled = true;
-	}
+	public void Play() { enabled = true; }
 
 	void Update()
 	{
-		mFactor = Mathf.Clamp01(mFactor + (duration > 0f ? Time.unscaledDeltaTime / duration : 1f) * mDir);
+		mFactor = Mathf.Clamp01(mFactor + (duration > 0f ? Time.unscaledDeltaTime / duration : 1f));
 		transform.localScale = Vector3.Lerp(from, to, mFactor);
-		if ((mDir > 0f && mFactor >= 1f) || (mDir < 0f && mFactor <= 0f)) enabled = false;
+		if (mFactor >= 1f) enabled = false;
 	}
 }
 

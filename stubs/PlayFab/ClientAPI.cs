@@ -8,7 +8,7 @@ using S = PlayFab.PlayFabServer;
 
 namespace PlayFab
 {
-	public enum PlayFabLogLevel { None, Debug, Info, Warning, Error, All }
+	public enum PlayFabLogLevel { None }
 
 	public static class PlayFabSettings
 	{
@@ -36,7 +36,6 @@ namespace PlayFab
 	public class PlayFabError
 	{
 		public PlayFabErrorCode Error;
-		public string ErrorMessage;
 	}
 
 	public static class PlayFabClientAPI
@@ -44,7 +43,6 @@ namespace PlayFab
 		class Fail : Exception
 		{
 			public PlayFabErrorCode Code;
-			public Fail(PlayFabErrorCode code, string message) : base(message) { Code = code; }
 		}
 
 		// Answers synchronously: the callback runs before the call returns.
@@ -55,13 +53,13 @@ namespace PlayFab
 			TRes result;
 			try
 			{
-				if (request == null) throw new Fail(PlayFabErrorCode.InvalidParams, "request is null");
-				if (S.current == null && !isLogin) throw new Fail(PlayFabErrorCode.NotAuthenticated, "not logged in");
+				if (request == null) throw new Fail { Code = PlayFabErrorCode.InvalidParams };
+				if (S.current == null && !isLogin) throw new Fail { Code = PlayFabErrorCode.NotAuthenticated };
 				result = body(S.current);
 			}
 			catch (Fail f)
 			{
-				if (fail != null) fail(new PlayFabError { Error = f.Code, ErrorMessage = f.Message });
+				if (fail != null) fail(new PlayFabError { Error = f.Code });
 				return;
 			}
 			result.Request = request;
@@ -69,25 +67,25 @@ namespace PlayFab
 			if (ok != null) ok(result);
 		}
 
-		static void Check(bool condition, PlayFabErrorCode code, string message)
+		static void Check(bool condition, PlayFabErrorCode code)
 		{
-			if (!condition) throw new Fail(code, message);
+			if (!condition) throw new Fail { Code = code };
 		}
 
 		static Player Other(string id)
 		{
 			Player p = S.Find(id);
-			Check(p != null, PlayFabErrorCode.AccountNotFound, "no player " + id);
+			Check(p != null, PlayFabErrorCode.AccountNotFound);
 			return p;
 		}
 
 		static LoginResult Login(string kind, string id, bool create)
 		{
-			Check(!string.IsNullOrEmpty(id), PlayFabErrorCode.InvalidParams, kind + " id is empty");
+			Check(!string.IsNullOrEmpty(id), PlayFabErrorCode.InvalidParams);
 			string pid;
 			if (!S.logins.TryGetValue(kind + ":" + id, out pid))
 			{
-				Check(create, PlayFabErrorCode.AccountNotFound, "no account for " + kind + " id " + id);
+				Check(create, PlayFabErrorCode.AccountNotFound);
 				Player n = S.NewPlayer();
 				if (kind == "custom") n.CustomId = id;
 				S.logins[kind + ":" + id] = pid = n.Id;
@@ -129,9 +127,9 @@ namespace PlayFab
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
 				string id = request.CustomId, owner;
-				Check(!string.IsNullOrEmpty(id), PlayFabErrorCode.InvalidParams, "custom id is empty");
-				Check(!S.logins.TryGetValue("custom:" + id, out owner) || owner == me.Id, PlayFabErrorCode.LinkedIdAlreadyClaimed, "custom id linked to another player");
-				Check(me.CustomId == null || me.CustomId == id, PlayFabErrorCode.AccountAlreadyLinked, "player already has a custom id");
+				Check(!string.IsNullOrEmpty(id), PlayFabErrorCode.InvalidParams);
+				Check(!S.logins.TryGetValue("custom:" + id, out owner) || owner == me.Id, PlayFabErrorCode.LinkedIdAlreadyClaimed);
+				Check(me.CustomId == null || me.CustomId == id, PlayFabErrorCode.AccountAlreadyLinked);
 				me.CustomId = id;
 				S.logins["custom:" + id] = me.Id;
 				return new LinkCustomIDResult();
@@ -142,7 +140,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me => new GetAccountInfoResult
 			{
-				AccountInfo = new UserAccountInfo { PlayFabId = me.Id, TitleInfo = new UserTitleInfo { DisplayName = me.DisplayName } }
+				AccountInfo = new UserAccountInfo { TitleInfo = new UserTitleInfo { DisplayName = me.DisplayName } }
 			});
 		}
 
@@ -151,9 +149,9 @@ namespace PlayFab
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
 				string name = request.DisplayName;
-				Check(name != null && name.Length >= 3 && name.Length <= 25, PlayFabErrorCode.InvalidParams, "display name must have 3 to 25 characters");
+				Check(name != null && name.Length >= 3 && name.Length <= 25, PlayFabErrorCode.InvalidParams);
 				Player holder = S.ByName(name);
-				Check(holder == null || holder == me, PlayFabErrorCode.NameNotAvailable, "name not available");
+				Check(holder == null || holder == me, PlayFabErrorCode.NameNotAvailable);
 				me.DisplayName = name;
 				return new UpdateUserTitleDisplayNameResult { DisplayName = name };
 			});
@@ -184,7 +182,7 @@ namespace PlayFab
 				{
 					if (p != me && kv.Value.Permission != UserDataPermission.Public) continue;
 					if (request.Keys != null && request.Keys.Count > 0 && !request.Keys.Contains(kv.Key)) continue;
-					data[kv.Key] = new UserDataRecord { Value = kv.Value.Value, Permission = kv.Value.Permission, LastUpdated = kv.Value.LastUpdated };
+					data[kv.Key] = new UserDataRecord { Value = kv.Value.Value, Permission = kv.Value.Permission };
 				}
 				return new GetUserDataResult { Data = data };
 			});
@@ -197,7 +195,7 @@ namespace PlayFab
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
 				List<StatisticUpdate> list = request.Statistics ?? new List<StatisticUpdate>();
-				Check(list.TrueForAll(s => s != null && !string.IsNullOrEmpty(s.StatisticName)), PlayFabErrorCode.InvalidParams, "statistic without a name");
+				Check(list.TrueForAll(s => s != null && !string.IsNullOrEmpty(s.StatisticName)), PlayFabErrorCode.InvalidParams);
 				foreach (StatisticUpdate s in list) S.SetStat(me, s.StatisticName, s.Value);
 				return new UpdatePlayerStatisticsResult();
 			});
@@ -242,9 +240,9 @@ namespace PlayFab
 			{
 				Player f = !string.IsNullOrEmpty(request.FriendPlayFabId) ? S.Find(request.FriendPlayFabId)
 					: !string.IsNullOrEmpty(request.FriendTitleDisplayName) ? S.ByName(request.FriendTitleDisplayName) : null;
-				Check(f != null, PlayFabErrorCode.AccountNotFound, "no such player");
-				Check(f != me, PlayFabErrorCode.InvalidParams, "cannot befriend yourself");
-				Check(!me.Friends.Contains(f.Id), PlayFabErrorCode.UsersAlreadyFriends, "already friends");
+				Check(f != null, PlayFabErrorCode.AccountNotFound);
+				Check(f != me, PlayFabErrorCode.InvalidParams);
+				Check(!me.Friends.Contains(f.Id), PlayFabErrorCode.UsersAlreadyFriends);
 				me.Friends.Add(f.Id);
 				me.Tags[f.Id] = new List<string>();
 				return new AddFriendResult();
@@ -255,7 +253,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(me.Friends.Remove(request.FriendPlayFabId ?? ""), PlayFabErrorCode.UsersNotFriends, "not a friend");
+				Check(me.Friends.Remove(request.FriendPlayFabId ?? ""), PlayFabErrorCode.UsersNotFriends);
 				me.Tags.Remove(request.FriendPlayFabId);
 				return new RemoveFriendResult();
 			});
@@ -265,7 +263,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(me.Friends.Contains(request.FriendPlayFabId ?? ""), PlayFabErrorCode.UsersNotFriends, "not a friend");
+				Check(me.Friends.Contains(request.FriendPlayFabId ?? ""), PlayFabErrorCode.UsersNotFriends);
 				me.Tags[request.FriendPlayFabId] = request.Tags == null ? new List<string>() : new List<string>(request.Tags);
 				return new SetFriendTagsResult();
 			});
@@ -290,28 +288,21 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(request.CouponCode != null && S.coupons.ContainsKey(request.CouponCode), PlayFabErrorCode.CouponCodeNotFound, "no such coupon");
-				Check(me.Redeemed.Add(request.CouponCode), PlayFabErrorCode.CouponAlreadyRedeemed, "coupon already redeemed");
+				Check(request.CouponCode != null && S.coupons.ContainsKey(request.CouponCode), PlayFabErrorCode.CouponCodeNotFound);
+				Check(me.Redeemed.Add(request.CouponCode), PlayFabErrorCode.CouponAlreadyRedeemed);
 				return new RedeemCouponResult { GrantedItems = new List<ItemInstance> { new ItemInstance { ItemId = S.coupons[request.CouponCode] } } };
 			});
 		}
 
+		// No receipt is genuine here: nothing was paid.
 		public static void ValidateGooglePlayPurchase(ValidateGooglePlayPurchaseRequest request, Action<ValidateGooglePlayPurchaseResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
 		{
-			Run(request, resultCallback, errorCallback, customData, me =>
-			{
-				Check(request.ReceiptJson != null && S.receipts.Contains(request.ReceiptJson), PlayFabErrorCode.InvalidReceipt, "receipt not valid");
-				return new ValidateGooglePlayPurchaseResult();
-			});
+			Run(request, resultCallback, errorCallback, customData, me => { throw new Fail { Code = PlayFabErrorCode.InvalidReceipt }; });
 		}
 
 		public static void ValidateIOSReceipt(ValidateIOSReceiptRequest request, Action<ValidateIOSReceiptResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null)
 		{
-			Run(request, resultCallback, errorCallback, customData, me =>
-			{
-				Check(request.ReceiptData != null && S.receipts.Contains(request.ReceiptData), PlayFabErrorCode.InvalidReceipt, "receipt not valid");
-				return new ValidateIOSReceiptResult();
-			});
+			Run(request, resultCallback, errorCallback, customData, me => { throw new Fail { Code = PlayFabErrorCode.InvalidReceipt }; });
 		}
 
 		// --- cloud script, content, title ---
@@ -320,7 +311,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(request.FunctionName != null && S.scripts.ContainsKey(request.FunctionName), PlayFabErrorCode.CloudScriptNotFound, "no function " + request.FunctionName);
+				Check(request.FunctionName != null && S.scripts.ContainsKey(request.FunctionName), PlayFabErrorCode.CloudScriptNotFound);
 				return new ExecuteCloudScriptResult { FunctionName = request.FunctionName, FunctionResult = S.scripts[request.FunctionName](me.Id, request.FunctionParameter) };
 			});
 		}
@@ -329,7 +320,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(request.Key != null && S.contents.Contains(request.Key), PlayFabErrorCode.ContentNotFound, "no content " + request.Key);
+				Check(request.Key != null && S.contents.Contains(request.Key), PlayFabErrorCode.ContentNotFound);
 				return new GetContentDownloadUrlResult { URL = "https://content.local/" + PlayFabSettings.TitleId + "/" + request.Key };
 			});
 		}
@@ -362,8 +353,7 @@ namespace PlayFab
 		{
 			Run(request, resultCallback, errorCallback, customData, me =>
 			{
-				Check(!string.IsNullOrEmpty(request.EventName), PlayFabErrorCode.InvalidParams, "event name is empty");
-				S.TitleEvents.Add(new KeyValuePair<string, string>(me.Id, request.EventName));
+				Check(!string.IsNullOrEmpty(request.EventName), PlayFabErrorCode.InvalidParams);
 				return new WriteEventResponse();
 			});
 		}

@@ -23,7 +23,7 @@ namespace PlayFab.ClientModels
 
 	public class GetAccountInfoRequest { }
 	public class GetAccountInfoResult : PlayFabResultCommon { public UserAccountInfo AccountInfo; }
-	public class UserAccountInfo { public string PlayFabId; public UserTitleInfo TitleInfo; }
+	public class UserAccountInfo { public UserTitleInfo TitleInfo; }
 	public class UserTitleInfo { public string DisplayName; }
 	public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
 	public class UpdateUserTitleDisplayNameResult : PlayFabResultCommon { public string DisplayName; }
@@ -40,7 +40,6 @@ namespace PlayFab.ClientModels
 	{
 		public string Value;
 		public UserDataPermission? Permission;
-		public DateTime LastUpdated;
 	}
 
 	public class StatisticUpdate { public string StatisticName; public int Value; }
@@ -55,7 +54,6 @@ namespace PlayFab.ClientModels
 	{
 		public string PlayFabId;
 		public string DisplayName;
-		public int StatValue;
 		public int Position;	// zero-based
 	}
 

@@ -1,6 +1,5 @@
 // Stand-in for the PlayFab client SDK: the in-memory stand-in game server's state, and its seeding/inspection API for tests and the host.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using PlayFab.ClientModels;
@@ -27,12 +26,9 @@ namespace PlayFab
 		internal static Dictionary<string, string> coupons = new Dictionary<string, string>();
 		internal static Dictionary<string, string> titleData = new Dictionary<string, string>();
 		internal static HashSet<string> contents = new HashSet<string>();
-		internal static HashSet<string> receipts = new HashSet<string>();
 		internal static Dictionary<string, Func<string, object, object>> scripts = new Dictionary<string, Func<string, object, object>>();
 		static long idCounter, statCounter;
 
-		// Events written by WriteTitleEvent: Key = PlayFabId, Value = event name.
-		public static readonly List<KeyValuePair<string, string>> TitleEvents = new List<KeyValuePair<string, string>>();
 		// Number of PlayFabClientAPI calls made since Reset.
 		public static int CallCount;
 
@@ -42,7 +38,7 @@ namespace PlayFab
 		public static void Reset()
 		{
 			players.Clear(); logins.Clear(); current = null; news.Clear(); coupons.Clear(); titleData.Clear();
-			contents.Clear(); receipts.Clear(); scripts.Clear(); TitleEvents.Clear();
+			contents.Clear(); scripts.Clear();
 			idCounter = 0; statCounter = 0; CallCount = 0;
 			PlayFabSettings.TitleId = null;
 			PlayFabSettings.LogLevel = PlayFabLogLevel.None;
@@ -75,10 +71,10 @@ namespace PlayFab
 
 		public static string GetDisplayName(string playFabId) { return Get(playFabId).DisplayName; }
 
-		// Empty or null value removes the key.
-		public static void SetUserData(string playFabId, string key, string value, bool isPublic = true)
+		// Public data; an empty or null value removes the key.
+		public static void SetUserData(string playFabId, string key, string value)
 		{
-			SetData(Get(playFabId), key, value, isPublic ? UserDataPermission.Public : UserDataPermission.Private);
+			SetData(Get(playFabId), key, value, UserDataPermission.Public);
 		}
 
 		public static string GetUserDataValue(string playFabId, string key)
@@ -94,16 +90,9 @@ namespace PlayFab
 
 		public static void AddCoupon(string code, string itemId) { coupons[code] = itemId; }
 
-		// Null value removes the key.
-		public static void SetTitleData(string key, string value)
-		{
-			if (value == null) titleData.Remove(key); else titleData[key] = value;
-		}
+		public static void SetTitleData(string key, string value) { titleData[key] = value; }
 
 		public static void SetContent(string key) { contents.Add(key); }
-
-		// Marks a receipt (Google ReceiptJson or iOS ReceiptData) as a genuine purchase.
-		public static void RegisterReceipt(string receipt) { receipts.Add(receipt); }
 
 		// func(callerPlayFabId, FunctionParameter) returns FunctionResult.
 		public static void RegisterCloudScript(string name, Func<string, object, object> func) { scripts[name] = func; }
@@ -139,7 +128,7 @@ namespace PlayFab
 		internal static void SetData(Player p, string key, string value, UserDataPermission permission)
 		{
 			if (string.IsNullOrEmpty(value)) p.Data.Remove(key);
-			else p.Data[key] = new UserDataRecord { Value = value, Permission = permission, LastUpdated = DateTime.UtcNow };
+			else p.Data[key] = new UserDataRecord { Value = value, Permission = permission, };
 		}
 
 		// Players holding the statistic, best first; ties by earlier update.
@@ -155,24 +144,16 @@ namespace PlayFab
 			List<PlayerLeaderboardEntry> board = new List<PlayerLeaderboardEntry>();
 			for (int i = 0; i < list.Count; ++i)
 			{
-				board.Add(new PlayerLeaderboardEntry { PlayFabId = list[i].Id, DisplayName = list[i].DisplayName, StatValue = (int)list[i].Stats[name][0], Position = i });
+				board.Add(new PlayerLeaderboardEntry { PlayFabId = list[i].Id, DisplayName = list[i].DisplayName, Position = i });
 			}
 			return board;
 		}
 
-		// Reads a member of an anonymous object, a plain object or a dictionary.
-		internal static object Param(object bag, string name)
+		// Reads a property of the (anonymous) parameter object.
+		static object Param(object bag, string name)
 		{
-			if (bag == null) return null;
-			object v;
-			IDictionary<string, object> g = bag as IDictionary<string, object>;
-			if (g != null) return g.TryGetValue(name, out v) ? v : null;
-			IDictionary d = bag as IDictionary;
-			if (d != null) return d.Contains(name) ? d[name] : null;
-			PropertyInfo pi = bag.GetType().GetProperty(name);
-			if (pi != null) return pi.GetValue(bag);
-			FieldInfo fi = bag.GetType().GetField(name);
-			return fi != null ? fi.GetValue(bag) : null;
+			PropertyInfo pi = bag == null ? null : bag.GetType().GetProperty(name);
+			return pi == null ? null : pi.GetValue(bag);
 		}
 
 		// Built-in cloud script: writes Key=Value (Public) into the user data of PlayFabId; returns the key, or null when nothing was written.

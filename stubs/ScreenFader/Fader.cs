@@ -26,7 +26,6 @@ public class Fader : MonoBehaviour
 	}
 
 	public FadeState State = FadeState.None;
-	public float alpha;
 	public event EventHandler<FadeEventArgs> FadeFinish;
 
 	float duration;
@@ -67,21 +66,15 @@ public class Fader : MonoBehaviour
 		if (State != FadeState.FadingIn && State != FadeState.FadingOut)
 			return;
 		elapsed += Time.unscaledDeltaTime;
-		float t = duration > 0f ? Mathf.Clamp01(elapsed / duration) : 1f;
-		alpha = State == FadeState.FadingIn ? t : 1f - t;
-		if (t < 1f)
+		if (duration > 0f && elapsed < duration)
 			return;
 		State = State == FadeState.FadingIn ? FadeState.In : FadeState.Out;
 		if (FadeFinish != null)
-			FadeFinish(this, new FadeEventArgs(State));
+			FadeFinish(this, new FadeEventArgs());
 	}
 }
 
 namespace ScreenFaderComponents.Events
 {
-	public class FadeEventArgs : EventArgs
-	{
-		public Fader.FadeState State;
-		public FadeEventArgs(Fader.FadeState state) { State = state; }
-	}
+	public class FadeEventArgs : EventArgs { }
 }

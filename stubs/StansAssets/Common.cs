@@ -22,11 +22,6 @@ namespace SA.Common.Pattern
 				return instance;
 			}
 		}
-
-		public static bool HasInstance
-		{
-			get { return instance != null; }
-		}
 	}
 }
 

@@ -3,22 +3,9 @@ using System;
 using System.Collections.Generic;
 using SA.Common.Pattern;
 
-public enum AN_Permission
-{
-	UNDEFINED,
-	GET_ACCOUNTS,
-	READ_EXTERNAL_STORAGE,
-	WRITE_EXTERNAL_STORAGE,
-	INTERNET,
-	ACCESS_NETWORK_STATE,
-	VIBRATE,
-}
+public enum AN_Permission { GET_ACCOUNTS, WRITE_EXTERNAL_STORAGE }
 
-public class AN_GrantPermissionsResult
-{
-	public Dictionary<AN_Permission, bool> RequestedPermissionsState = new Dictionary<AN_Permission, bool>();
-	public bool IsSucceeded = true;
-}
+public class AN_GrantPermissionsResult { }
 
 public class PermissionsManager : Singleton<PermissionsManager>
 {
@@ -40,12 +27,7 @@ public class PermissionsManager : Singleton<PermissionsManager>
 
 	public void RequestPermissions(params AN_Permission[] permissions)
 	{
-		AN_GrantPermissionsResult result = new AN_GrantPermissionsResult();
-		foreach (AN_Permission p in permissions)
-		{
-			if (!granted.Contains(p)) granted.Add(p);
-			result.RequestedPermissionsState[p] = true;
-		}
-		if (ActionPermissionsRequestCompleted != null) ActionPermissionsRequestCompleted(result);
+		foreach (AN_Permission p in permissions) if (!granted.Contains(p)) granted.Add(p);
+		if (ActionPermissionsRequestCompleted != null) ActionPermissionsRequestCompleted(new AN_GrantPermissionsResult());
 	}
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -18,11 +17,9 @@ namespace UnityEngine
 		internal override string GetName() { return go == null ? "" : go.name; }
 		internal override void SetName(string value) { if (go != null) go.name = value; }
 		internal virtual void Activated(bool on) { }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() { return go.components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return go.components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
-		public T[] GetComponents<T>() { return go.components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -36,16 +33,13 @@ namespace UnityEngine
 			list.AddRange(t.gameObject.components.OfType<T>());
 			foreach (Transform c in t.children.ToArray()) Collect(c, inactive, list);
 		}
-		public T GetComponentInParent<T>(bool includeInactive = false) { return GetComponentsInParent<T>(includeInactive).FirstOrDefault(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
+		public T GetComponentInParent<T>(bool includeInactive = false)
 		{
-			List<T> list = new List<T>();
 			for (Transform t = go.transform; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.components.OfType<T>());
-			return list.ToArray();
+				if (includeInactive || t.gameObject.activeInHierarchy) foreach (T c in t.gameObject.components.OfType<T>()) return c;
+			return default(T);
 		}
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -56,13 +50,11 @@ namespace UnityEngine
 			get { return on; }
 			set { if (on == value) return; on = value; EngineHost.RefreshOne(this); }
 		}
-		public bool isActiveAndEnabled { get { return on && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -77,44 +69,31 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null) return null;
-			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
-		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in EngineHost.routines) if (c.owner == this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
-		public void StopAllCoroutines() { EngineHost.StopRoutines(this); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal int frame;
-		internal double until = -1, untilReal = -1;
+		internal double until = -1;
 		internal Coroutine waitFor;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator root) { this.owner = owner; this.root = root; stack.Push(root); }
+		internal Coroutine(MonoBehaviour owner, IEnumerator root) { this.owner = owner; stack.Push(root); }
 
 		internal bool Ready()
 		{
-			if (frame >= Time.frameCount) return false;
+			if (frame >= Time.frames) return false;
 			if (waitFor != null && !waitFor.done) return false;
 			if (until >= 0 && Time.t + 1e-6 < until) return false;
-			if (untilReal >= 0 && Time.ut + 1e-6 < untilReal) return false;
 			return true;
 		}
 
 		// Runs the routine until its next yield (nested IEnumerators run inside it).
 		internal void Step()
 		{
-			waitFor = null; until = untilReal = -1;
+			waitFor = null; until = -1;
 			while (!done)
 			{
 				if (stack.Count == 0) { done = true; return; }
@@ -126,23 +105,17 @@ namespace UnityEngine
 				if (!more) { stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
-				frame = Time.frameCount;
+				frame = Time.frames;
 				if (y is WaitForSeconds) until = Time.t + ((WaitForSeconds)y).seconds;
-				else if (y is WaitForSecondsRealtime) untilReal = Time.ut + ((WaitForSecondsRealtime)y).seconds;
 				else if (y is Coroutine) waitFor = (Coroutine)y;
 				return;
 			}
 		}
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSecondsRealtime(float time) { seconds = time; }
 	}
 }

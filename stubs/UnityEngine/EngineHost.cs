@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();      // live scene objects, in creation order
 		internal static List<Component> comps = new List<Component>();          // their components, in creation order
 		internal static List<Coroutine> routines = new List<Coroutine>();
-		internal static List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
+		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
@@ -131,9 +131,9 @@ namespace UnityEngine
 			Phase("LateUpdate");
 			foreach (MonoBehaviour b in Behaviours()) if (b.live && !b.destroyed) Send(b, "OnGUI", null);
 
-			KeyValuePair<Object, double>[] due = pendingDestroy.Where(d => d.Value <= Time.t + 1e-6).ToArray();
-			pendingDestroy.RemoveAll(d => d.Value <= Time.t + 1e-6);
-			foreach (KeyValuePair<Object, double> d in due) DestroyNow(d.Key);
+			Object[] due = pendingDestroy.ToArray();
+			pendingDestroy.Clear();
+			foreach (Object d in due) DestroyNow(d);
 			Input.down.Clear();
 		}
 
@@ -255,8 +255,7 @@ namespace UnityEngine
 			if (typeof(Transform).IsAssignableFrom(type)) return ReplaceTransform(g, type);
 			if (type.IsDefined(typeof(DisallowMultipleComponent), true) && g.GetComponent(type) != null) return null;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (need != null && g.GetComponent(need) == null) AddComponent(g, need);
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = g;
 			if (c is MonoBehaviour) FillSerialized(c, 0);
@@ -331,7 +330,7 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original, Transform parent, bool worldStays)
+		internal static Object Clone(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
@@ -344,12 +343,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> p in map)
 				if (p.Key is Component) CopyFields((Component)p.Key, (Component)p.Value, map);
 			foreach (GameObject g in made) { objects.Add(g); comps.AddRange(g.components); }
-			if (parent != null)
-			{
-				if (worldStays) root.transform.SetParent(parent, true);
-				else { root.transform.lpos = src.transform.lpos; root.transform.leuler = src.transform.leuler; root.transform.SetParent(parent, false); }
-			}
-			else Refresh(root);
+			Refresh(root);
 			return map[original];
 		}
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<GameObject> made)
@@ -357,7 +351,7 @@ namespace UnityEngine
 			GameObject g = new GameObject(src.name, true);
 			made.Add(g);
 			map[src] = g;
-			g.tag = src.tag; g.layer = src.layer; g.activeFlag = src.activeFlag;
+			g.tag = src.tag; g.activeFlag = src.activeFlag;
 			foreach (Component c in src.components)
 			{
 				Component n = (Component)Activator.CreateInstance(c.GetType(), true);

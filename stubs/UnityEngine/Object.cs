@@ -1,8 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): Object (null-equality of destroyed objects, Instantiate, Destroy, Find).
-using System;
-using System.Collections.Generic;
-using System.Linq;
-
+// Stand-in for Unity's engine (UnityEngine): Object (null-equality of destroyed objects, Instantiate, Destroy).
 namespace UnityEngine
 {
 	public class Object
@@ -34,45 +30,13 @@ namespace UnityEngine
 		public override int GetHashCode() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
-		{
-			if (IsNull(obj)) return;
-			EngineHost.pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.t + t));
-		}
-		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
+		public static void Destroy(Object obj) { if (!IsNull(obj)) EngineHost.pendingDestroy.Add(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
 			if (go != null && go.transform.parent == null) go.dontDestroy = true;
 		}
 
-		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, false); }
-		public static Object Instantiate(Object original, Transform parent) { return EngineHost.Clone(original, parent, false); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return EngineHost.Clone(original, parent, instantiateInWorldSpace); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = EngineHost.Clone(original, null, false);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (GameObject go in EngineHost.objects.ToArray())
-			{
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (go is T) list.Add((T)(Object)go);
-				foreach (Component c in go.components) if (c is T) list.Add((T)(Object)c);
-			}
-			return list.ToArray();
-		}
+		public static Object Instantiate(Object original) { return EngineHost.Clone(original); }
 	}
 }

@@ -4,13 +4,11 @@ using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	public enum LoadSceneMode { Single = 0 }
 
 	public struct Scene
 	{
-		internal string n;
-		public string name { get { return n; } }
-		public bool IsValid() { return n != null; }
+		public string name { get; internal set; }
 	}
 
 	public static class SceneManager
@@ -19,16 +17,14 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static Scene GetActiveScene() { return active; }
 
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		public static void LoadScene(string sceneName)
 		{
-			if (mode == LoadSceneMode.Single)
-				foreach (GameObject go in EngineHost.Roots().Where(g => !g.dontDestroy).ToList()) EngineHost.DestroyNow(go);
-			active = new Scene { n = sceneName };
+			foreach (GameObject go in EngineHost.Roots().Where(g => !g.dontDestroy).ToList()) EngineHost.DestroyNow(go);
+			active = new Scene { name = sceneName };
 			Action build;
 			if (EngineHost.scenes.TryGetValue(sceneName, out build)) build();
 			else Console.Error.WriteLine("Scene " + sceneName + " is not in this build");
-			if (sceneLoaded != null) sceneLoaded(active, mode);
+			if (sceneLoaded != null) sceneLoaded(active, LoadSceneMode.Single);
 		}
 		internal static void Reset() { sceneLoaded = null; active = new Scene(); }
 	}

@@ -13,10 +13,6 @@ namespace UnityEngine
 		public static float time { get { return (float)(inFixed ? ft : t); } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : dt; } }
 		public static float unscaledDeltaTime { get { return udt; } }
-		public static float unscaledTime { get { return (float)ut; } }
-		public static float realtimeSinceStartup { get { return (float)ut; } }
-		public static float fixedTime { get { return (float)ft; } }
-		public static int frameCount { get { return frames; } }
 		internal static void Reset() { t = ut = ft = 0; dt = udt = 0; inFixed = false; frames = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
 	}
 }

@@ -1,11 +1,9 @@
 // Stand-in for Unity's engine (UnityEngine): Transform and RectTransform (parent chain; rotation stored, not applied).
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 lpos, lscale = Vector3.one, leuler;
 		internal Transform p;
@@ -32,28 +30,25 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(Div(a.x, b.x), Div(a.y, b.y), Div(a.z, b.z)); }
 
-		public Transform parent { get { return p; } set { SetParent(value, true); } }
-		public void SetParent(Transform parent) { SetParent(parent, true); }
-		public void SetParent(Transform parent, bool worldPositionStays)
+		// Setting the parent keeps the world position, scale and rotation.
+		public Transform parent
 		{
-			if (parent == this) return;
-			for (Transform t = parent; t != null; t = t.p) if (t == this) return;
-			Vector3 wpos = position, wscale = lossyScale, weuler = eulerAngles;
-			if (p != null) p.children.Remove(this);
-			p = parent;
-			if (p != null) p.children.Add(this);
-			if (worldPositionStays)
+			get { return p; }
+			set
 			{
+				for (Transform t = value; t != null; t = t.p) if (t == this) return;
+				Vector3 wpos = position, wscale = lossyScale, weuler = eulerAngles;
+				if (p != null) p.children.Remove(this);
+				p = value;
+				if (p != null) p.children.Add(this);
 				position = wpos;
 				lscale = p == null ? wscale : Div(wscale, p.lossyScale);
 				eulerAngles = weuler;
+				EngineHost.Refresh(gameObject);
 			}
-			EngineHost.Refresh(gameObject);
 		}
 
 		public Transform root { get { Transform t = this; while (t.p != null) t = t.p; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -66,17 +61,12 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void Rotate(Vector3 eulers) { localEulerAngles = leuler + eulers; }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 translation) { position = position + translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 	}
 
 	public class RectTransform : Transform
 	{
-		public Vector2 sizeDelta, anchoredPosition, anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
+		public Vector2 sizeDelta;
 	}
 }

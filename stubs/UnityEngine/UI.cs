@@ -4,9 +4,7 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public class Image : MonoBehaviour
 	{
-		public Sprite sprite;
 		public Texture texture;   // what the stand-in shows (e.g. a recorded clip)
-		public Color color = Color.white;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 }
