@@ -11,6 +11,7 @@ using UnityEngine.SceneManagement;
 public static class GameHost
 {
 	static int sounds_seen;
+	static int errors_seen;
 
 	public static void Setup(int seed, string save_folder, params string[] packages)
 	{
@@ -46,6 +47,7 @@ public static class GameHost
 		StansAssetsReset.Reset();
 		UICamera.current = null;
 		sounds_seen = 0;
+		errors_seen = 0;
 
 		GameConfig.Init();
 		GameConfig.is_share_reward = false;
@@ -91,6 +93,10 @@ public static class GameHost
 		{
 		case "tap":
 			GameObject jump = Button("jump");
+			if (Covered(jump))
+			{
+				return string.Format("jump button covered by the notice | {0}", Describe());
+			}
 			UICamera.Notify(jump, "OnPress", true);
 			UICamera.Notify(jump, "OnPress", false);
 			EngineHost.Frame();
@@ -100,6 +106,10 @@ public static class GameHost
 			if (button == null || !button.activeInHierarchy)
 			{
 				return string.Format("no {0} button on screen | {1}", arg, Describe());
+			}
+			if (Covered(button))
+			{
+				return string.Format("{0} button covered by the notice | {1}", arg, Describe());
 			}
 			UICamera.Notify(button, "OnClick", null);
 			EngineHost.Frame();
@@ -153,6 +163,26 @@ public static class GameHost
 		case "ok": return notice == null ? null : notice.buttonOk;
 		}
 		return null;
+	}
+
+	// While the notice's panel is up it covers the game's UI; only the notice's own buttons are reached.
+	static bool Covered(GameObject button)
+	{
+		NoticePopup notice = NoticePopup.Instance;
+		return button != null && notice != null && notice.panel.activeInHierarchy && button.GetComponentInParent<NoticePopup>(true) == null;
+	}
+
+	// The exceptions that messages threw since the last call, one line each (the engine logs them and goes on).
+	public static string Errors()
+	{
+		StringBuilder sb = new StringBuilder();
+		List<Exception> errors = EngineHost.Exceptions;
+		if (errors_seen > errors.Count) errors_seen = 0;
+		for (; errors_seen < errors.Count; errors_seen++)
+		{
+			sb.AppendFormat("error {0}: {1}", errors[errors_seen].GetType().Name, errors[errors_seen].Message).AppendLine();
+		}
+		return sb.ToString();
 	}
 
 	static GameObject Shown(GameObject normal, GameObject best)

@@ -25,12 +25,15 @@ public static class Program
 		Directory.CreateDirectory(save);
 		Console.WriteLine("seed {0}, save {1}, packages [{2}]", seed, save, string.Join(",", packages));
 		GameHost.Setup(seed, save, packages.ToArray());
+		Console.Write(GameHost.Errors());
 		Console.WriteLine(GameHost.Describe());
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (line.Trim().Length == 0) continue;
-			Console.WriteLine(GameHost.Execute(line));
+			string state = GameHost.Execute(line);
+			Console.Write(GameHost.Errors());
+			Console.WriteLine(state);
 			if (line.Trim().ToLowerInvariant() == "quit") break;
 		}
 		return 0;

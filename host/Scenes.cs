@@ -67,6 +67,7 @@ public static class Scenes
 		GameObject confetti = new GameObject(EffectManager.NAME.Confetti3DBlast2.ToString());
 		confetti.SetActive(false);
 		confetti.AddComponent<ParticleSystem>();
+		confetti.AddComponent<Renderer>().sharedMaterial = new Material();
 		EngineHost.RegisterPrefab("Effect/" + confetti.name, confetti);
 		EffectManager effect = Child(root, "EffectManager").AddComponent<EffectManager>();
 		effect.background = Widget<UIWidget>(effect.gameObject, "Background", width, height).gameObject;

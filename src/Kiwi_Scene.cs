@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The app's persistent scene manager: logs in, goes to the start scene and reports scene loads
+/// The app's persistent scene manager: logs in, applies the saved sound flags, goes to the start scene and reports scene loads
 /// and leaving the app through EventManager.
 /// </summary>
 public class Kiwi_Scene : MonoBehaviour
@@ -47,6 +47,8 @@ public class Kiwi_Scene : MonoBehaviour
 		{
 			PlayFabBase.Instance.Login();
 		}
+		KiwiDefines.SetVolumeMusic(1);
+		KiwiDefines.SetVolumeSFX(1);
 		Go(start_scene);
 	}
 

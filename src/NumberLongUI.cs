@@ -168,11 +168,10 @@ using UnityEngine;
                     }
                 }
 
-                // The difference is scaled as a float, so very large values can lose precision. At
-                // step 0.5, going from 100 to 300 shows 200.
+                // At step 0.5, going from 100 to 300 shows 200.
                 long interval = value - startnum;
                 
-                long result = startnum + (long)(interval * step);
+                long result = startnum + (long)(interval * (double)step);
 
                 ChangeNumber((long)result);
             }

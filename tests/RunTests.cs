@@ -346,6 +346,7 @@ public class RunTests
 		Assert.Equal(NoticePopup.Instance.buttonOk.transform.position.y + 100, fx.transform.position.y, 1);
 		EngineHost.Seconds(0.5f);
 		Assert.True(fx.gameObject.activeSelf);
+		Assert.Equal(NoticePopup.Instance.buttonOk.GetComponent<UIWidget>().drawCall.renderQueue + 1, fx.GetComponentsInChildren<Renderer>().Single().material.renderQueue);
 
 		GameHost.Execute("click ok");
 		EngineHost.Seconds(10.5f);
@@ -613,5 +614,8 @@ public class RunTests
 		Assert.InRange(long.Parse(l._label.text, NumberStyles.AllowThousands), 1950, 2050);
 		EngineHost.Seconds(0.6f);
 		Assert.Equal("3,000", l._label.text);
+		l.value = 9876543210;
+		EngineHost.Seconds(1.1f);
+		Assert.Equal("9,876,543,210", l._label.text);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -221,13 +222,26 @@ public class UiTests
 		Assert.True(AudioController.musicPaused);
 		Assert.False(KiwiDefines.IsPlayMusic("GamePlay"));
 		Assert.Empty(EngineHost.Exceptions);
+
+		// Flags saved as 0 mute both categories from the start, before any popup.
+		string dir = Path.Combine(Path.GetTempPath(), "UiTests_" + Guid.NewGuid().ToString("N"));
+		GameHost.Setup(1, dir);
+		KiwiDefines.isBGM = 0;
+		KiwiDefines.isSFX = 0;
+		GameHost.Setup(1, dir);
+		EngineHost.PrefsFolder = null;
+		Directory.Delete(dir, true);
+		Assert.Equal("GamePlay", AudioController.music);
+		Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
+		Assert.Equal(0f, AudioController.categoryVolumes["SFX"]);
 	}
 
 	[Fact]
 	public void SoundFlagsDefaultOnAndPitchesAndMusicCallsFollowTheController()
 	{
 		GameHost.Setup(1, null);
-		Assert.False(ObscuredPrefs.HasKey("SFX"));
+		PlayerPrefs.DeleteKey("SFX");
+		PlayerPrefs.DeleteKey("BGM");
 		Assert.Equal(1, KiwiDefines.isSFX);
 		Assert.True(ObscuredPrefs.HasKey("SFX"));
 		Assert.Equal(1, KiwiDefines.isBGM);
@@ -265,11 +279,11 @@ public class UiTests
 		int played = AudioController.played.Count;
 		KiwiDefines.PlayMusic("Menu", 1f);
 		KiwiDefines.PlaySFX("Coin");
-		KiwiDefines.SetVolumeMusic(1);
+		KiwiDefines.SetVolumeMusic(0.5f);
 		Assert.Equal("Menu", KiwiDefines.music_data.sound_name);
 		Assert.Null(AudioController.music);
 		Assert.Equal(played, AudioController.played.Count);
-		Assert.False(AudioController.categoryVolumes.ContainsKey("BGM"));
+		Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
