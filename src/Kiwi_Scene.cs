@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The app's persistent scene manager: logs in, applies the saved sound flags, goes to the start scene and reports scene loads
-/// and leaving the app through EventManager.
+/// The app's persistent scene manager: logs in, applies the saved sound flags, goes to the start
+/// scene and reports scene loads and leaving the app through EventManager.
 /// </summary>
 public class Kiwi_Scene : MonoBehaviour
 {

@@ -21,7 +21,7 @@ public class RunTests
 	static string Notice { get { return NoticePopup.Instance.panel.activeSelf ? NoticePopup.Instance.lb_text.text : null; } }
 
 	// Starts with a save that edit changed, as a player coming from the lobby would.
-	static void SetupWithSave(int seed, Action<UserData> edit)
+	internal static void SetupWithSave(int seed, Action<UserData> edit)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "RunTests_" + Guid.NewGuid().ToString("N"));
 		GameHost.Setup(seed, dir);

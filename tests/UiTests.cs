@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -224,13 +223,7 @@ public class UiTests
 		Assert.Empty(EngineHost.Exceptions);
 
 		// Flags saved as 0 mute both categories from the start, before any popup.
-		string dir = Path.Combine(Path.GetTempPath(), "UiTests_" + Guid.NewGuid().ToString("N"));
-		GameHost.Setup(1, dir);
-		KiwiDefines.isBGM = 0;
-		KiwiDefines.isSFX = 0;
-		GameHost.Setup(1, dir);
-		EngineHost.PrefsFolder = null;
-		Directory.Delete(dir, true);
+		RunTests.SetupWithSave(1, data => { KiwiDefines.isBGM = 0; KiwiDefines.isSFX = 0; });
 		Assert.Equal("GamePlay", AudioController.music);
 		Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
 		Assert.Equal(0f, AudioController.categoryVolumes["SFX"]);
