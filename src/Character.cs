@@ -78,7 +78,7 @@ public class Character : MonoBehaviour {
 		if(col2D.tag == "Ceiling") {
 			if(fly > 0) {
 				// A ceiling hit turns any upward motion into an immediate small fall.
-				fly = -gravity;
+				fly = -gravity * Time.fixedDeltaTime;
 			}
 		}
 	}

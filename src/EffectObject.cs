@@ -213,8 +213,7 @@ public class EffectObject : MonoBehaviour
 		}
 		renderQueueModifier.target = renderGO;
 		renderQueueModifier.type = renderType;
-		// renderGO is dereferenced here with no null check, even though its default is null.
-		renderQueueModifier.SetWidget(renderGO.GetComponentInChildren<UIWidget>(true));
+		renderQueueModifier.SetWidget(renderGO == null ? null : renderGO.GetComponentInChildren<UIWidget>(true));
 	}
 
 	public void Stop()

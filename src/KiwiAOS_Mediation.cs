@@ -16,6 +16,14 @@ public class KiwiAOS_Mediation : MonoBehaviour
 		EventManager.AddListener(EVENT.ShowVideo, ShowRewardedVideoAd);
 	}
 
+	private void OnDestroy()
+	{
+		AndroidAdMobController.Instance.OnRewardedVideoLoaded -= HandleOnRewardedVideoLoaded;
+		AndroidAdMobController.Instance.OnRewardedVideoAdClosed -= HandleOnRewardedVideoAdClosed;
+		AndroidAdMobController.Instance.OnRewardedVideoAdFailedToLoad -= HandleOnRewardedVideoAdFailedToLoad;
+		AndroidAdMobController.Instance.OnRewarded -= HandleOnOnRewarded;
+	}
+
 	private void HandleOnOnRewarded(string result, int reward)
 	{
 
@@ -33,8 +41,9 @@ public class KiwiAOS_Mediation : MonoBehaviour
 
 	private void HandleOnRewardedVideoAdClosed()
 	{
-		// Reloads after every close. is_ready keeps its old value until this load succeeds or
-		// fails.
+		// Reloads after every close. The shown video is gone, so is_ready stays false until this
+		// load succeeds.
+		is_ready = false;
 		LoadRewardedVideoAd();
 	}
 

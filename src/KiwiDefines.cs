@@ -198,21 +198,21 @@ public class KiwiDefines
 	public static string GetMyRankToString(int rank)
 	{
 		string rankString = "-";
-		// Zero or negative ranks mean no rank and show "-"; 11, 12 and 13 fall through to "th",
-		// but 21 also gets "th".
+		// Zero or negative ranks mean no rank and show "-"; 11, 12 and 13 (and 111, ...) fall
+		// through to "th".
 		if (rank <= 0)
 		{
 			rankString = "-";
 		}
-		else if(rank == 1)
+		else if(rank % 10 == 1 && rank % 100 != 11)
 		{
 			rankString = string.Format("{0}st",  rank);
 		}
-		else if(rank == 2)
+		else if(rank % 10 == 2 && rank % 100 != 12)
 		{
 			rankString = string.Format("{0}nd", rank);
 		}
-		else if(rank == 3)
+		else if(rank % 10 == 3 && rank % 100 != 13)
 		{
 			rankString = string.Format("{0}rd", rank);
 		}
@@ -297,7 +297,7 @@ public class KiwiDefines
 		{
 			// Falls back to the main camera's UICamera; if neither exists, IsTouch is left
 			// unchanged.
-			UICamera.current = Camera.main.GetComponent<UICamera>();
+			UICamera.current = Camera.main == null ? null : Camera.main.GetComponent<UICamera>();
 		}
 		if(UICamera.current == null)
 		{
@@ -471,10 +471,6 @@ public class KiwiDefines
 	// 단일 볼륨 값으로 사운드 제어
 	public static void PlayMusic(string soundname)
 	{
-		if(!AudioController.DoesInstanceExist())
-		{
-			return;
-		}
 		// Pitch 0 is passed as the pitch shift, which leaves playback unshifted.
 		PlayMusic(soundname, 0);
 	}
@@ -508,10 +504,6 @@ public class KiwiDefines
 	
 	public static void StopMusic()
 	{
-		if(!AudioController.DoesInstanceExist())
-		{
-			return;
-		}
 		StopMusic(0.0f);
 	}	
 	public static void StopMusic(float fadeout)

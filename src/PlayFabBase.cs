@@ -306,7 +306,7 @@ public class PlayFabBase : MonoBehaviour
         {
             return;
         }
-        Login();
+        Login(custom_id);
     }
 
     public void RequestLoginWithCustom(string CustomId,bool CreateAccount)
@@ -639,7 +639,7 @@ public class PlayFabBase : MonoBehaviour
         PlayFabClientAPI.AddFriend(new AddFriendRequest
             {
                 FriendTitleDisplayName = FriendTitleDisplayName
-            },ResponseAddFriend,ErrorResponseAddFriend);
+            },ResponseAddFriendForDisplayName,ErrorResponseAddFriend);
     }
 
     void ResponseAddFriendForDisplayName(AddFriendResult result)

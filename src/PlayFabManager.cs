@@ -19,10 +19,10 @@ public class PlayFabManager : PlayFabBase
 		if (server == SERVER.ALPHA)
 		{
 			// Reciprocal of the frame time. For example, 0.02 s gives 50 fps. fps_min starts at
-			// 100 and changes only when a frame falls below 30.
+			// 100 and keeps the lowest frame rate below 30.
 			fps = 1.0f / Time.deltaTime;
 
-			if (fps < 30)
+			if (fps < 30 && fps < fps_min)
 			{
 				fps_min = fps;
 			}

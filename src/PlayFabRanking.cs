@@ -86,6 +86,7 @@ public class PlayFabRanking : MonoBehaviour
 
 		if (rank_list == null || rank_list.Count == 0)
 		{
+			FinishLoad();
 			yield break;
 		}
 

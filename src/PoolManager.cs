@@ -205,7 +205,7 @@ public class PoolManager : MonoBehaviour
         go.transform.localScale = poolObject.scale;
         // Marks the object as taken even when isActive is false.
         poolObject.isActive = true;
-		go.SetActive(true);
+		go.SetActive(isActive);
 	}
 	
 	/// <summary>

@@ -31,11 +31,11 @@ public class RatioToPosition : MonoBehaviour
         float offset = 0.0f;
 
         // Above 500 the main object moves by half of the excess over 480. For example, y = 600
-        // gives an offset of 60.
+        // gives an offset of 60. At 500 or below it goes back to 0.
         if (current_y > 500.0f)
         {
             offset = (current_y - 480.0f) / 2.0f;
-            VectorUtil.localy(go_Main.transform, offset);
         }
+        VectorUtil.localy(go_Main.transform, offset);
     }
 }

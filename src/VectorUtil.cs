@@ -79,8 +79,8 @@ public class VectorUtil : MonoBehaviour
  }
  public static void rotateAddZ( Transform obj, float value )
  {
-  vector.x = obj.transform.localRotation.x;
-  vector.y = obj.transform.localRotation.y;
+  vector.x = 0;
+  vector.y = 0;
   vector.z = value;
   obj.transform.Rotate( vector );
 	}
@@ -101,9 +101,9 @@ public class VectorUtil : MonoBehaviour
 
  public static void rotatey( Transform obj, float value )
  {
-  vector.x = obj.transform.localRotation.x;
+  vector.x = obj.transform.eulerAngles.x;
   vector.y = value;
-  vector.z = obj.transform.localRotation.z;
+  vector.z = obj.transform.eulerAngles.z;
   obj.transform.eulerAngles = vector;
 	}
 

@@ -122,13 +122,17 @@ public class RunTests
 		Assert.True(Pos.y < y1);
 		Assert.True(Char.char_body.spr_idle.gameObject.activeSelf);
 
-		float top = float.MinValue;
+		float top = float.MinValue, drop = 0;
 		for (int i = 0; i < 90; i++)
 		{
+			float y = Pos.y;
 			if (i % 6 == 0) Tap(); else EngineHost.Frame();
 			top = Math.Max(top, Pos.y);
+			drop = Math.Max(drop, y - Pos.y);
 		}
 		Assert.InRange(top, 600, 650);
+		// The ceiling turns the rise into a small fall, not a plunge.
+		Assert.InRange(drop, 0.1f, 20);
 		Assert.True(Pos.y < top);
 		Assert.True(GameConfig.is_play);
 		Assert.Empty(EngineHost.Exceptions);
@@ -510,6 +514,11 @@ public class RunTests
 		fx.SetActive(true);
 		EngineHost.Frame();
 		Assert.Equal(3000 - 1, r.material.renderQueue);
+
+		// An effect given no object to follow gets a modifier that follows nothing.
+		EffectObject e = new GameObject("E").AddComponent<EffectObject>();
+		e.SetRenderQueue();
+		Assert.Null(e.GetComponent<RenderQueueModifier>().target);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -552,6 +561,10 @@ public class RunTests
 		Assert.False(a.activeSelf);
 		pool.SetPrefab("Item");
 		Assert.Same(a, pool.GetObject());
+		// Fetched hidden: taken, but not shown.
+		GameObject hidden = pool.GetObject(false);
+		Assert.False(hidden.activeSelf);
+		Assert.NotSame(hidden, pool.GetObject());
 	}
 
 	[Fact]

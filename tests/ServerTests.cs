@@ -184,6 +184,10 @@ public class ServerTests
 		PF.Login();
 		Assert.Equal(2, login.Count);
 		Assert.Equal(id, Me);
+		// Offline login takes the id it is given.
+		LogOut();
+		PF.LoginOffline("player-1");
+		Assert.Equal(id, Me);
 	}
 
 	[Fact]
@@ -359,6 +363,7 @@ public class ServerTests
 		GameHost.Setup(1, null);
 		string z = PlayFabServer.AddPlayer("z", "Zed"), b = PlayFabServer.AddPlayer("b", "Bea");
 		List<int> added = Hear(EV.AddFriendSuccess), removed = Hear(EV.RemoveFriend), tagged = Hear(EV.SetFriendTags);
+		List<bool> by_name = Hear<bool>(EV.AddFriendSuccess);
 		PF.RequestAddFriend(z);
 		PF.RequestAddFriendForDisplayName("Bea");
 		PF.RequestSetFriendTags(z, "best");
@@ -368,7 +373,8 @@ public class ServerTests
 		PF.RequestRemoveFriend(b);
 		PF.RequestGetFriendsList();
 		Assert.Equal(z, PlayFabCenter.friendsList.Single().FriendPlayFabId);
-		Assert.Equal(2, added.Count);
+		Assert.Single(added);
+		Assert.Equal(new[] { true }, by_name);
 		Assert.Single(removed);
 		Assert.Single(tagged);
 	}
@@ -513,6 +519,11 @@ public class ServerTests
 		Assert.Equal(2, r.rank_dic.Count);
 		Assert.Equal("{\"display_name\":\"Ann\"}", r.rank_dic[a]);
 		Assert.Equal("{\"locale\":\"Korean\"}", r.rank_dic[c]);
+		// A board with nobody on it finishes the load at once.
+		done = false;
+		r.ActionFinishLoad = () => done = true;
+		r.RequestLoad("Nobody", 10);
+		Assert.True(done);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 

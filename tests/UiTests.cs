@@ -351,7 +351,7 @@ public class UiTests
 		Assert.Equal(new Vector3(5, 60, 2), main.transform.localPosition);
 		anchor.transform.localPosition = new Vector3(0, 400, 0);
 		EngineHost.Frame();
-		Assert.Equal(60f, main.transform.localPosition.y);
+		Assert.Equal(0f, main.transform.localPosition.y);
 		anchor.transform.localPosition = new Vector3(0, 700, 0);
 		EngineHost.Frame();
 		Assert.Equal(110f, main.transform.localPosition.y);
@@ -393,6 +393,9 @@ public class UiTests
 		Assert.Equal(new Vector3(4, 5, 3), t.localPosition);
 		VectorUtil.addlocalx(t, 1.5f);
 		Assert.Equal(new Vector3(5.5f, 5, 3), t.localPosition);
+		t.localEulerAngles = new Vector3(10, 0, 20);
+		VectorUtil.rotatey(t, 45);
+		Assert.True(t.eulerAngles == new Vector3(10, 45, 20), t.eulerAngles.ToString());
 
 		UISprite sprite = t.gameObject.AddComponent<UISprite>();
 		UIWidget widget = new GameObject("W").AddComponent<UIWidget>();
