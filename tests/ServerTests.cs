@@ -85,7 +85,7 @@ public class ServerTests
 		return p;
 	}
 
-	// ---- 13. Title news ----
+	// ---- Title news ----
 
 	[Fact]
 	public void TitleNewsWithUrlAsksAndOpensItOnYes()
@@ -125,7 +125,7 @@ public class ServerTests
 		Assert.Equal(new[] { "daily" }, Notices());
 	}
 
-	// ---- 14. Reminders ----
+	// ---- Reminders ----
 
 	[Fact]
 	public void LeavingTheAppSchedulesTheFirstUnusedCouponReminderAndComingBackCancelsIt()
@@ -160,7 +160,7 @@ public class ServerTests
 		Assert.Empty(AndroidNotificationManager.scheduled);
 	}
 
-	// ---- 15. Login and account ----
+	// ---- Login and account ----
 
 	[Fact]
 	public void LoginByCustomIdSendsLoginAndFetchesAccountInfo()
@@ -259,7 +259,7 @@ public class ServerTests
 		Assert.Equal(new string('x', 25), PlayFabServer.GetDisplayName(Me));
 	}
 
-	// ---- 16. Cloud save ----
+	// ---- Cloud save ----
 
 	[Fact]
 	public void SavingUploadsTheNewerLocalSave()
@@ -304,7 +304,7 @@ public class ServerTests
 		Assert.Equal(calls, PlayFabServer.CallCount);
 	}
 
-	// ---- 17. Leaderboards and rank ----
+	// ---- Leaderboards and rank ----
 
 	[Fact]
 	public void UploadedScoreRanksOnTheGlobalBoard()
@@ -355,7 +355,7 @@ public class ServerTests
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
-	// ---- 18. Friends ----
+	// ---- Friends ----
 
 	[Fact]
 	public void FriendsAddedByIdAndNameAreTaggedListedSortedAndRemoved()
@@ -420,7 +420,7 @@ public class ServerTests
 		Assert.Equal(2, sent.Count);
 	}
 
-	// ---- 19. Coupons, title data, news, cloud script, content, time ----
+	// ---- Coupons, title data, news, cloud script, content, time ----
 
 	[Fact]
 	public void ServerCallsBroadcastTheirResults()
@@ -494,7 +494,7 @@ public class ServerTests
 		Assert.Single(couponFail);
 	}
 
-	// ---- 20. Ranking loader ----
+	// ---- Ranking loader ----
 
 	[Fact]
 	public void RankingLoadsTopPlayersThenEachSaveAfterLogin()
@@ -556,7 +556,7 @@ public class ServerTests
 		Assert.Equal(calls + 1, PlayFabServer.CallCount);
 	}
 
-	// ---- 21. In-app purchase ----
+	// ---- In-app purchase ----
 
 	[Fact]
 	public void SignedPurchaseIsRewardedOnceAndConsumed()
@@ -608,7 +608,7 @@ public class ServerTests
 		Assert.False(LoadingUI.isActive);
 	}
 
-	// ---- 22. Rewarded video ----
+	// ---- Rewarded video ----
 
 	[Fact]
 	public void RewardedVideoLoadsAtStartFollowsFailureShowsOnEventAndReloadsOnClose()
@@ -626,7 +626,7 @@ public class ServerTests
 		Assert.Equal(2, AndroidAdMobController.rewardedShown);
 	}
 
-	// ---- 23. Permissions ----
+	// ---- Permissions ----
 
 	[Fact]
 	public void PermissionRequestGrantsAndReportsCompletion()
@@ -642,7 +642,7 @@ public class ServerTests
 		Assert.False(k.IsPermissionGranted(AN_Permission.WRITE_EXTERNAL_STORAGE));
 	}
 
-	// ---- 24. Package check and app start ----
+	// ---- Package check and app start ----
 
 	[Fact]
 	public void PackageCheckReportsInstalledAppsAndStartsOne()
