@@ -22,7 +22,7 @@ public class BannerAnchor : MonoBehaviour
 
     private void OnEnable()
     {
-		UpdateAhchor();
+		UpdateAnchor();
 	}
 
 	/// <summary>
@@ -30,10 +30,10 @@ public class BannerAnchor : MonoBehaviour
 	/// </summary>
 	private void FixedUpdate()
 	{
-		UpdateAhchor();
+		UpdateAnchor();
 	}
 
-	private void UpdateAhchor()
+	private void UpdateAnchor()
     { 
 		if (anchor == null) return ;
 

@@ -31,7 +31,7 @@ public class Character : MonoBehaviour {
 
 	public float speed { get; set; }
 	private float gravity = 50;
-	private float graviry_max = -2000;
+	private float gravity_max = -2000;
 	private float jump_power = 800;
 	private float default_speed = 300;
 	private float fly = 0;
@@ -149,14 +149,14 @@ public class Character : MonoBehaviour {
 		if(GameConfig.is_pause) {
 			return;
 		}
-		UpdateMove2();
+		UpdateMove();
 		UpdateCameraFocus();
 
 		// Keeps the wall child pinned at x = 0 relative to the character.
 		VectorUtil.localx(go_wall.transform,0);
 	}
 
-	void UpdateMove2() {
+	void UpdateMove() {
 		if(is_play) {
 			VectorUtil.addlocalx(this.gameObject.transform,Time.fixedDeltaTime*speed);
 		}

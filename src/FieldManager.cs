@@ -135,22 +135,22 @@ public class FieldManager : MonoBehaviour
 
 		int wave = UnityEngine.Random.Range (150, 550);
 
-		int wave_valuse = 50;
+		int wave_value = 50;
 
 
 		// The offset starts at 50 and drops by one per wave, reaching 0 by wave 50. It raises the
 		// top wall and shortens the bottom one by the same amount: with wave 300 and offset 50,
 		// the top sits at 350 and the bottom is 250 high.
-		wave_valuse -= wave_count;
+		wave_value -= wave_count;
 
-		if (wave_valuse <= 0) {
-			wave_valuse = 0;
+		if (wave_value <= 0) {
+			wave_value = 0;
 		}
 
 		wall_pos = pool_wall_top.GetObject (true);
 		VectorUtil.localZero (wall_pos.transform);
 		VectorUtil.localPosition2D (wall_pos.transform, wall_x,
-			wave + wave_valuse);	
+			wave + wave_value);	
 		wall_pos.GetComponent<wall_top_item> ().UpdateAnchor ();
 
 
@@ -164,7 +164,7 @@ public class FieldManager : MonoBehaviour
 
 		VectorUtil.localPosition2D (wall_pos.transform, wall_x,
 			-370);	
-		wall_pos.GetComponent<wall_bot_item> ().SetHeight (wave - wave_valuse);
+		wall_pos.GetComponent<wall_bot_item> ().SetHeight (wave - wave_value);
 
 
 

@@ -54,12 +54,12 @@ public class PlayFabCenter
 	{
 		// The global top list is searched first, then the around-player list. Friend boards are
 		// never searched.
-		LeaderBoardEntryData board_data_global_ = leaderboards.Find(LeaderBoardEntryData => LeaderBoardEntryData.kind == LeaderBoardEntryData.KIND.GLOBAL && LeaderBoardEntryData.StatisticName == leaderboard_name);
-		if (board_data_global_ != null)
+		LeaderBoardEntryData board_data_global = leaderboards.Find(LeaderBoardEntryData => LeaderBoardEntryData.kind == LeaderBoardEntryData.KIND.GLOBAL && LeaderBoardEntryData.StatisticName == leaderboard_name);
+		if (board_data_global != null)
 		{   // 현재 유저가 글로벌 리스트에 있는지?
-			if (board_data_global_.list != null)
+			if (board_data_global.list != null)
 			{
-				PlayerLeaderboardEntry rank = board_data_global_.list.Find(PlayerLeaderboardEntry => PlayerLeaderboardEntry.PlayFabId == PlayFabBase.Instance.PlayFabId);
+				PlayerLeaderboardEntry rank = board_data_global.list.Find(PlayerLeaderboardEntry => PlayerLeaderboardEntry.PlayFabId == PlayFabBase.Instance.PlayFabId);
 				if (rank != null)
 				{
 					return rank;

@@ -65,8 +65,8 @@ public class PopupGameResult : PopupBase
         // Leaderboard chain: statistics update, then the top 100, then the player's own rank; each
         // step stops if the popup is hidden.
         EventManager.AddListener<PlayFabPlayerStatistics>(PlayFabBase.RESPONSE_EVENT.UpdatePlayerStatistics, UpdatePlayerStatistics);
-        EventManager.AddListener(PlayFabBase.RESPONSE_EVENT.GetLeaderBoard, ResonpseGetLeaderBoard);
-        EventManager.AddListener(PlayFabBase.RESPONSE_EVENT.GetLeaderBoardAround, ResonpseGetLeaderBoardAround);
+        EventManager.AddListener(PlayFabBase.RESPONSE_EVENT.GetLeaderBoard, ResponseGetLeaderBoard);
+        EventManager.AddListener(PlayFabBase.RESPONSE_EVENT.GetLeaderBoardAround, ResponseGetLeaderBoardAround);
 
         // The "free" badge shows only while the one-time share reward has not been claimed.
         icon_free.SetActive(!GameConfig.is_share_reward);
@@ -83,7 +83,7 @@ public class PopupGameResult : PopupBase
         PlayFabBase.Instance.RequestGetLeaderboard(KiwiDefines.LEADER_BOARD.TopScore.ToString(), 1, 100);
     }
 
-    void ResonpseGetLeaderBoard()
+    void ResponseGetLeaderBoard()
     {
         if (gameObject.activeInHierarchy == false)
             return;
@@ -91,7 +91,7 @@ public class PopupGameResult : PopupBase
         PlayFabBase.Instance.RequestGetLeaderboardAroundPlayer(KiwiDefines.LEADER_BOARD.TopScore.ToString(), 1);
     }
 
-    void ResonpseGetLeaderBoardAround()
+    void ResponseGetLeaderBoardAround()
     {
         if (gameObject.activeInHierarchy == false)
             return;
