@@ -416,10 +416,10 @@ public class UiTests
 	{
 		GameHost.Setup(1, null);
 		string text = "{\"coin\":120,\"name\":\"우주\"}";
-		string cipher = SceretString.Encrypt(text);
+		string cipher = SecretString.Encrypt(text);
 		Assert.NotEqual(text, cipher);
 		Assert.DoesNotContain("coin", cipher);
-		Assert.Equal(text, SceretString.Decrypt(cipher));
+		Assert.Equal(text, SecretString.Decrypt(cipher));
 	}
 
 	[Fact]

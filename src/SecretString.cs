@@ -3,7 +3,7 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 
-public class SceretString : MonoBehaviour
+public class SecretString : MonoBehaviour
 {
  public static string key = "YOUR_ENCRYPTION_KEY";
 
