@@ -275,7 +275,7 @@ public class PlayFabManager : PlayFabBase
 		// The cache holds this same list object. The removal below therefore also changes the
 		// cached copy. Any "No name" filled in by the sort is what gets serialized back.
 		PlayFabCenter.requestFriendsList = lists;
-		PlayFabCenter.SortrequestFriendsList();
+		PlayFabCenter.SortRequestFriendsList();
 
 		string friend_id = (string)result.CustomData;
 		PlayfabRequestAddFriendInfo full_data = lists.FriendList.Find(PlayfabRequestAddFriendInfo => PlayfabRequestAddFriendInfo.PlayFabId == friend_id);

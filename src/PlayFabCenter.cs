@@ -15,7 +15,7 @@ public class PlayFabCenter
 	public static List<FriendInfo> friendsList;
 	public static PlayfabRequestAddFriendList requestFriendsList;
 
-	public static void SortrequestFriendsList()
+	public static void SortRequestFriendsList()
 	{
 		if (requestFriendsList == null) return;
 		if (requestFriendsList.FriendList == null) return;
