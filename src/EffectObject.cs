@@ -50,10 +50,8 @@ public class EffectObject : MonoBehaviour
 	{
 		if (this.pss.Length > 0)
 		{
-			ParticleSystem[] array = this.pss;
-			for (int i = 0; i < array.Length; i++)
+			foreach (ParticleSystem particleSystem in this.pss)
 			{
-				ParticleSystem particleSystem = array[i];
 				if (particleSystem != null)
 				{
 					if (particleSystem.particleCount != 0)
@@ -65,10 +63,8 @@ public class EffectObject : MonoBehaviour
 		}
 		if (this.pes.Length > 0)
 		{
-			ParticleEmitter[] array2 = this.pes;
-			for (int j = 0; j < array2.Length; j++)
+			foreach (ParticleEmitter particleEmitter in this.pes)
 			{
-				ParticleEmitter particleEmitter = array2[j];
 				if (particleEmitter != null)
 				{
 					if (particleEmitter.particleCount != 0)
@@ -87,19 +83,15 @@ public class EffectObject : MonoBehaviour
 		{
 			return;
 		}
-		ParticleSystem[] array = this.pss;
-		for (int i = 0; i < array.Length; i++)
+		foreach (ParticleSystem particleSystem in this.pss)
 		{
-			ParticleSystem particleSystem = array[i];
 			if (particleSystem != null)
 			{
 				particleSystem.Play(true);
 			}
 		}
-		ParticleEmitter[] array2 = this.pes;
-		for (int j = 0; j < array2.Length; j++)
+		foreach (ParticleEmitter particleEmitter in this.pes)
 		{
-			ParticleEmitter particleEmitter = array2[j];
 			if (particleEmitter != null)
 			{
 				particleEmitter.emit = true;
@@ -113,19 +105,15 @@ public class EffectObject : MonoBehaviour
 		{
 			return;
 		}
-		ParticleSystem[] array = this.pss;
-		for (int i = 0; i < array.Length; i++)
+		foreach (ParticleSystem particleSystem in this.pss)
 		{
-			ParticleSystem particleSystem = array[i];
 			if (particleSystem != null)
 			{
 				particleSystem.Stop(true);
 			}
 		}
-		ParticleEmitter[] array2 = this.pes;
-		for (int j = 0; j < array2.Length; j++)
+		foreach (ParticleEmitter particleEmitter in this.pes)
 		{
-			ParticleEmitter particleEmitter = array2[j];
 			if (particleEmitter != null)
 			{
 				particleEmitter.emit = false;
@@ -139,20 +127,16 @@ public class EffectObject : MonoBehaviour
 		{
 			return;
 		}
-		ParticleSystem[] array = this.pss;
-		for (int i = 0; i < array.Length; i++)
+		foreach (ParticleSystem particleSystem in this.pss)
 		{
-			ParticleSystem particleSystem = array[i];
 			if (particleSystem != null)
 			{
 				particleSystem.Stop(true);
 				particleSystem.Clear();
 			}
 		}
-		ParticleEmitter[] array2 = this.pes;
-		for (int j = 0; j < array2.Length; j++)
+		foreach (ParticleEmitter particleEmitter in this.pes)
 		{
-			ParticleEmitter particleEmitter = array2[j];
 			if (particleEmitter != null)
 			{
 				particleEmitter.emit = false;
