@@ -45,7 +45,7 @@ public class EffectManager : MonoBehaviour
 		Array values = Enum.GetValues(typeof(EffectManager.NAME));
 		for (int i = 0; i < values.Length; i++)
 		{
-			EffectManager.NAME name = (EffectManager.NAME)((int)values.GetValue(i));
+			EffectManager.NAME name = (EffectManager.NAME)values.GetValue(i);
 			// Play returns null in low quality mode, so nothing is preloaded then.
 			this.Play(name, new Vector3(0f, 0f, 100f), this.background, RenderQueueModifier.renderType.back, true);
 		}
@@ -59,14 +59,14 @@ public class EffectManager : MonoBehaviour
 		GameObject original =  Resources.Load<GameObject>(text);
 		// Instantiate is given the result of Resources.Load unchecked, so a missing resource fails
 		// here rather than at the null test below.
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(original);
-		if (gameObject == null)
+		GameObject effect = (GameObject)UnityEngine.Object.Instantiate(original);
+		if (effect == null)
 		{
 			return null;
 		}
-		gameObject.SetActive(false);
-		this.pool.Add(gameObject);
-		return gameObject;
+		effect.SetActive(false);
+		this.pool.Add(effect);
+		return effect;
 	}
 
 	public Transform GetParent(bool isPreload)
@@ -90,19 +90,19 @@ public class EffectManager : MonoBehaviour
 		// An idle copy is matched by finding the enum name inside the instance name, for example
 		// "Confetti3DBlast2(Clone)"; an enum name contained in another one would also match that
 		// other effect's copies.
-		GameObject gameObject = this.pool.Find((GameObject GameObject) => !GameObject.activeInHierarchy && !GameObject.name.IndexOf(name.ToString()).Equals(-1));
-		if (gameObject == null)
+		GameObject effect = this.pool.Find((GameObject GameObject) => !GameObject.activeInHierarchy && !GameObject.name.IndexOf(name.ToString()).Equals(-1));
+		if (effect == null)
 		{
-			gameObject = this.Load(name);
+			effect = this.Load(name);
 		}
 		// Both branches of GetParent return the manager's own transform.
-		gameObject.transform.parent = this.GetParent(isPreload);
+		effect.transform.parent = this.GetParent(isPreload);
 		// The pos argument is not used here; Play sets the world position afterwards.
-		gameObject.transform.localPosition = Vector3.zero;
-		RenderQueueModifier renderQueueModifier = NGUITools.AddMissingComponent<RenderQueueModifier>(gameObject);
+		effect.transform.localPosition = Vector3.zero;
+		RenderQueueModifier renderQueueModifier = NGUITools.AddMissingComponent<RenderQueueModifier>(effect);
 		renderQueueModifier.target = renderGO;
 		renderQueueModifier.type = renderType;
-		return gameObject;
+		return effect;
 	}
 
 	public EffectObject Play(EffectManager.NAME name, Vector3 pos, GameObject renderGO = null, RenderQueueModifier.renderType renderType = RenderQueueModifier.renderType.back, bool isPreload = false)
@@ -126,7 +126,7 @@ public class EffectManager : MonoBehaviour
 			effectObject.liveTime = 0.1f;
 		}
 		// Assigned on every play because Stop clears the callback after calling it once.
-		effectObject.Finish = new Action<EffectObject>(this.FinishEffect);
+		effectObject.Finish = this.FinishEffect;
 		effectObject.Play();
 		// Activated last, so the effect is already placed, has its render queue set and its
 		// callback attached when it becomes visible.
