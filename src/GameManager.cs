@@ -158,7 +158,7 @@ public class GameManager : MonoBehaviour {
 		field_manater.SetPause(true);
 		btn_jump.SetActive(true);
 		GameConfig.is_play = true;
-		int char_index = (int)UserData.Instance.character_select;
+		int char_index = UserData.Instance.character_select;
 		character.SetKind((CharBody.KIND)char_index);
 		character.Demo();
 		guide_ui.SetKind((CharBody.KIND)char_index);

@@ -173,7 +173,7 @@ using UnityEngine;
                 
                 long result = startnum + (long)(interval * (double)step);
 
-                ChangeNumber((long)result);
+                ChangeNumber(result);
             }
         }
 

@@ -140,7 +140,7 @@ public class PopupGameResult : PopupBase
                 
         lb_score.text = string.Format("{0}", GameConfig.score);
 
-        lb_best_score.text = string.Format("{0}", (int)UserData.Instance.best_score);
+        lb_best_score.text = string.Format("{0}", UserData.Instance.best_score);
 
         // Coins from the run are added and saved before the coin total is uploaded.
         UserData.Instance.coin += GameConfig.coin;
